@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
@@ -19,6 +20,7 @@ namespace Show_Tracker.Tests
 
         private readonly string oldDirectory = Directory.GetCurrentDirectory();
         private readonly string directory = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        private readonly IWebProxy online = WebRequest.DefaultWebProxy;
         private Form1 form;
 
         public JobTests()
@@ -30,6 +32,7 @@ namespace Show_Tracker.Tests
         public void Dispose()
         {
             form?.Dispose();
+            WebRequest.DefaultWebProxy = online;
             Directory.SetCurrentDirectory(oldDirectory);
             Directory.Delete(directory, true);
         }
@@ -42,6 +45,9 @@ namespace Show_Tracker.Tests
             form = new Form1();
             form.Show();
         }
+
+        //Nothing listens there, so every request is refused as when offline
+        private static void Offline() => WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:1");
 
         private void Click(string name) => ((Button)form.Controls[name]).PerformClick();
 
@@ -81,6 +87,7 @@ namespace Show_Tracker.Tests
             Assert.Equal(4, texts.Count(t => t == "Title:"));
             Assert.Contains("Star Wars", texts);
             Assert.Contains("1977", texts);
+            Assert.Contains("1987-1994", texts);
             Assert.Contains("A Star Is Born", texts);
             Assert.Contains("Star Trek: The Next Generation", texts);
             Assert.Contains("Star Wars: The Clone Wars", texts);
@@ -114,6 +121,11 @@ namespace Show_Tracker.Tests
             Search("no such title");
             Assert.Empty(Texts());
             Assert.Empty(form.Controls.OfType<PictureBox>());
+
+            Offline();
+            Search("star");
+            Assert.StartsWith("The search failed: ", Texts().Single());
+            Assert.Equal("star", form.Controls["searchBox"].Text);
         }
 
         [Fact]
@@ -136,7 +148,14 @@ namespace Show_Tracker.Tests
         {
             Start();
             Search("star");
-            ((Button)Tagged("tt1517451").Single()).PerformClick();
+            var add = (Button)Tagged("tt1517451").Single();
+            Offline();
+            add.PerformClick();
+            Assert.False(File.Exists("MovieDatabase.txt"));
+            WebRequest.DefaultWebProxy = online;
+            add.PerformClick();
+            add.PerformClick();
+            Assert.False(add.Enabled);
             Assert.Equal(new[] { "Bradley Cooper" }, Saved("MovieDatabase.txt", "Director"));
             Assert.Equal(new[] { "05 Oct 2018" }, Saved("MovieDatabase.txt", "Released"));
         }
@@ -148,6 +167,8 @@ namespace Show_Tracker.Tests
             Search("star");
             ((Button)Tagged("tt0092455")[0]).PerformClick();
             ((Button)Tagged("tt0458290")[1]).PerformClick();
+            Tagged("tt0092455").ForEach(b => ((Button)b).PerformClick());
+            Tagged("tt0458290").ForEach(b => ((Button)b).PerformClick());
             Assert.Equal(new[] { "Star Trek: The Next Generation" }, Saved("WatchingDatabase.txt"));
             Assert.Equal(new[] { "Star Wars: The Clone Wars" }, Saved("CompletedDatabase.txt"));
         }

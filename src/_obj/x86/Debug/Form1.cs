@@ -145,9 +145,23 @@ namespace Show_Tracker
             }
           
             string json;
-            using (WebClient wc = new System.Net.WebClient())
+            try
             {
-                json = wc.DownloadString(currentSearch);
+                using (WebClient wc = new System.Net.WebClient())
+                {
+                    json = wc.DownloadString(currentSearch);
+                }
+            }
+            //Shows why the search failed instead of crashing when offline or when the service answers with an error
+            catch (WebException ex)
+            {
+                Label errorLabel = new Label();
+                titles.Add(errorLabel);
+                errorLabel.Text = "The search failed: " + ex.Message;
+                errorLabel.Location = labelLocations;
+                errorLabel.AutoSize = true;
+                this.Controls.Add(errorLabel);
+                return;
             }
             Movies results = new Movies();
             results = JsonConvert.DeserializeObject<Movies>(json);
@@ -161,7 +175,7 @@ namespace Show_Tracker
                     {
                         continue;
                     }
-                    res.Year = System.Text.RegularExpressions.Regex.Replace(res.Year, @"[^ -~]", "");
+                    res.Year = System.Text.RegularExpressions.Regex.Replace(res.Year, @"[^ -~]", "-");
                     populateMovie(res);
 
                     Label yearTitle = new Label();
@@ -295,45 +309,86 @@ namespace Show_Tracker
             Button object_sender = (Button)sender;
             string search2 = "http://www.omdbapi.com/?i=" + object_sender.Tag;
             string json2;
-            using (WebClient wc = new System.Net.WebClient())
+            try
             {
-                json2 = wc.DownloadString(search2);
+                using (WebClient wc = new System.Net.WebClient())
+                {
+                    json2 = wc.DownloadString(search2);
+                }
+            }
+            //The button stays, so it can be clicked again once the service answers
+            catch (WebException)
+            {
+                return;
             }
             Movie results = new Movie();
             results = JsonConvert.DeserializeObject<Movie>(json2);
             movies.Add(results);
             String jsonMovies = JsonConvert.SerializeObject(movies);
             File.WriteAllText("MovieDatabase.txt", jsonMovies);
+            object_sender.Enabled = false;
         }
         private void addToCurrWatch_Click(object sender, EventArgs e)
         {
             Button object_sender = (Button)sender;
             string search2 = "http://www.omdbapi.com/?i=" + object_sender.Tag;
             string json2;
-            using (WebClient wc = new System.Net.WebClient())
+            try
             {
-                json2 = wc.DownloadString(search2);
+                using (WebClient wc = new System.Net.WebClient())
+                {
+                    json2 = wc.DownloadString(search2);
+                }
+            }
+            //The button stays, so it can be clicked again once the service answers
+            catch (WebException)
+            {
+                return;
             }
             Show results = new Show();
             results = JsonConvert.DeserializeObject<Show>(json2);
             currentlyWatching.Add(results);
             String jsonMovies = JsonConvert.SerializeObject(currentlyWatching);
             File.WriteAllText("WatchingDatabase.txt", jsonMovies);
+            //Stops the show being added twice, or to both lists
+            foreach (var item in buttons)
+            {
+                if (object_sender.Tag.Equals(item.Tag))
+                {
+                    item.Enabled = false;
+                }
+            }
         }
         private void addToCompleted_Click(object sender, EventArgs e)
         {
             Button object_sender = (Button)sender;
             string search2 = "http://www.omdbapi.com/?i=" + object_sender.Tag;
             string json2;
-            using (WebClient wc = new System.Net.WebClient())
+            try
             {
-                json2 = wc.DownloadString(search2);
+                using (WebClient wc = new System.Net.WebClient())
+                {
+                    json2 = wc.DownloadString(search2);
+                }
+            }
+            //The button stays, so it can be clicked again once the service answers
+            catch (WebException)
+            {
+                return;
             }
             Show results = new Show();
             results = JsonConvert.DeserializeObject<Show>(json2);
             completedShows.Add(results);
             String jsonMovies = JsonConvert.SerializeObject(completedShows);
             File.WriteAllText("CompletedDatabase.txt", jsonMovies);
+            //Stops the show being added twice, or to both lists
+            foreach (var item in buttons)
+            {
+                if (object_sender.Tag.Equals(item.Tag))
+                {
+                    item.Enabled = false;
+                }
+            }
         }
 
         private void radioButton1_CheckedChanged(object sender, EventArgs e)
