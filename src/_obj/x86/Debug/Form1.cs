@@ -99,7 +99,7 @@ namespace Show_Tracker
                 {
                     moviepic.Load(theMovie.Poster);
                 }
-                catch (System.Exception)
+                catch (Exception)
                 {
                     moviepic.Image = Properties.Resources.noposter;
                 }
@@ -147,7 +147,7 @@ namespace Show_Tracker
             string json;
             try
             {
-                using (WebClient wc = new System.Net.WebClient())
+                using (WebClient wc = new WebClient())
                 {
                     json = wc.DownloadString(currentSearch);
                 }
@@ -175,7 +175,7 @@ namespace Show_Tracker
                     {
                         continue;
                     }
-                    res.Year = System.Text.RegularExpressions.Regex.Replace(res.Year, @"[^ -~]", "-");
+                    res.Year = Regex.Replace(res.Year, @"[^ -~]", "-");
                     populateMovie(res);
 
                     Label yearTitle = new Label();
@@ -311,7 +311,7 @@ namespace Show_Tracker
             string json2;
             try
             {
-                using (WebClient wc = new System.Net.WebClient())
+                using (WebClient wc = new WebClient())
                 {
                     json2 = wc.DownloadString(search2);
                 }
@@ -335,7 +335,7 @@ namespace Show_Tracker
             string json2;
             try
             {
-                using (WebClient wc = new System.Net.WebClient())
+                using (WebClient wc = new WebClient())
                 {
                     json2 = wc.DownloadString(search2);
                 }
@@ -366,7 +366,7 @@ namespace Show_Tracker
             string json2;
             try
             {
-                using (WebClient wc = new System.Net.WebClient())
+                using (WebClient wc = new WebClient())
                 {
                     json2 = wc.DownloadString(search2);
                 }
