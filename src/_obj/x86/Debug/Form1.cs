@@ -121,7 +121,7 @@ namespace Show_Tracker
             this.Controls.Add(title);
             Label movieTitle = new Label();
             titles.Add(movieTitle);
-            movieTitle.Text = (theMovie.Title);
+            movieTitle.Text = theMovie.Title;
             movieTitle.Location = new Point(labelLocations.X, labelLocations.Y + 10);
             movieTitle.AutoSize = true;
             this.Controls.Add(movieTitle);
@@ -163,8 +163,7 @@ namespace Show_Tracker
                 this.Controls.Add(errorLabel);
                 return;
             }
-            Movies results = new Movies();
-            results = JsonConvert.DeserializeObject<Movies>(json);
+            Movies results = JsonConvert.DeserializeObject<Movies>(json);
 
             searchBox.Text = "";
             if (results.Response != "False")
@@ -321,8 +320,7 @@ namespace Show_Tracker
             {
                 return;
             }
-            Movie results = new Movie();
-            results = JsonConvert.DeserializeObject<Movie>(json2);
+            Movie results = JsonConvert.DeserializeObject<Movie>(json2);
             movies.Add(results);
             String jsonMovies = JsonConvert.SerializeObject(movies);
             File.WriteAllText("MovieDatabase.txt", jsonMovies);
@@ -345,8 +343,7 @@ namespace Show_Tracker
             {
                 return;
             }
-            Show results = new Show();
-            results = JsonConvert.DeserializeObject<Show>(json2);
+            Show results = JsonConvert.DeserializeObject<Show>(json2);
             currentlyWatching.Add(results);
             String jsonMovies = JsonConvert.SerializeObject(currentlyWatching);
             File.WriteAllText("WatchingDatabase.txt", jsonMovies);
@@ -376,8 +373,7 @@ namespace Show_Tracker
             {
                 return;
             }
-            Show results = new Show();
-            results = JsonConvert.DeserializeObject<Show>(json2);
+            Show results = JsonConvert.DeserializeObject<Show>(json2);
             completedShows.Add(results);
             String jsonMovies = JsonConvert.SerializeObject(completedShows);
             File.WriteAllText("CompletedDatabase.txt", jsonMovies);
