@@ -306,13 +306,13 @@ namespace Show_Tracker
         private void addToLibrary_Click(object sender, EventArgs e)
         {
             Button object_sender = (Button)sender;
-            string search2 = "http://www.omdbapi.com/?i=" + object_sender.Tag;
-            string json2;
+            string lookup = "http://www.omdbapi.com/?i=" + object_sender.Tag;
+            string json;
             try
             {
                 using (WebClient wc = new WebClient())
                 {
-                    json2 = wc.DownloadString(search2);
+                    json = wc.DownloadString(lookup);
                 }
             }
             //The button stays, so it can be clicked again once the service answers
@@ -320,7 +320,7 @@ namespace Show_Tracker
             {
                 return;
             }
-            Movie results = JsonConvert.DeserializeObject<Movie>(json2);
+            Movie results = JsonConvert.DeserializeObject<Movie>(json);
             movies.Add(results);
             String jsonMovies = JsonConvert.SerializeObject(movies);
             File.WriteAllText("MovieDatabase.txt", jsonMovies);
@@ -329,13 +329,13 @@ namespace Show_Tracker
         private void addToCurrWatch_Click(object sender, EventArgs e)
         {
             Button object_sender = (Button)sender;
-            string search2 = "http://www.omdbapi.com/?i=" + object_sender.Tag;
-            string json2;
+            string lookup = "http://www.omdbapi.com/?i=" + object_sender.Tag;
+            string json;
             try
             {
                 using (WebClient wc = new WebClient())
                 {
-                    json2 = wc.DownloadString(search2);
+                    json = wc.DownloadString(lookup);
                 }
             }
             //The button stays, so it can be clicked again once the service answers
@@ -343,7 +343,7 @@ namespace Show_Tracker
             {
                 return;
             }
-            Show results = JsonConvert.DeserializeObject<Show>(json2);
+            Show results = JsonConvert.DeserializeObject<Show>(json);
             currentlyWatching.Add(results);
             String jsonMovies = JsonConvert.SerializeObject(currentlyWatching);
             File.WriteAllText("WatchingDatabase.txt", jsonMovies);
@@ -359,13 +359,13 @@ namespace Show_Tracker
         private void addToCompleted_Click(object sender, EventArgs e)
         {
             Button object_sender = (Button)sender;
-            string search2 = "http://www.omdbapi.com/?i=" + object_sender.Tag;
-            string json2;
+            string lookup = "http://www.omdbapi.com/?i=" + object_sender.Tag;
+            string json;
             try
             {
                 using (WebClient wc = new WebClient())
                 {
-                    json2 = wc.DownloadString(search2);
+                    json = wc.DownloadString(lookup);
                 }
             }
             //The button stays, so it can be clicked again once the service answers
@@ -373,7 +373,7 @@ namespace Show_Tracker
             {
                 return;
             }
-            Show results = JsonConvert.DeserializeObject<Show>(json2);
+            Show results = JsonConvert.DeserializeObject<Show>(json);
             completedShows.Add(results);
             String jsonMovies = JsonConvert.SerializeObject(completedShows);
             File.WriteAllText("CompletedDatabase.txt", jsonMovies);
@@ -651,8 +651,8 @@ namespace Show_Tracker
             String jsonMovies = JsonConvert.SerializeObject(currentlyWatching);
             File.WriteAllText("WatchingDatabase.txt", jsonMovies);
 
-            String jsonMovies2 = JsonConvert.SerializeObject(completedShows);
-            File.WriteAllText("CompletedDatabase.txt", jsonMovies2);
+            String jsonCompleted = JsonConvert.SerializeObject(completedShows);
+            File.WriteAllText("CompletedDatabase.txt", jsonCompleted);
 
             //Prevents having to manually refresh it
             button2.PerformClick();
