@@ -285,17 +285,17 @@ namespace Show_Tracker
                             this.Controls.Add(addToCurrentlyWatching);
                             addToCurrentlyWatching.Click += new EventHandler(this.addToCurrWatch_Click);
 
-                            Button addToCompletedWatching = new Button();
-                            addToCompletedWatching.Tag = res.imdbID;
-                            buttons.Add(addToCompletedWatching);
-                            addToCompletedWatching.BackgroundImage = Properties.Resources.addToCompleted;
-                            addToCompletedWatching.BackgroundImageLayout = ImageLayout.Zoom;
-                            addToCompletedWatching.FlatStyle = FlatStyle.Flat;
-                            addToCompletedWatching.FlatAppearance.BorderSize = 0;
-                            addToCompletedWatching.Size = new Size(120, 58);
-                            addToCompletedWatching.Location = new Point(labelLocations.X, labelLocations.Y + 115);
-                            this.Controls.Add(addToCompletedWatching);
-                            addToCompletedWatching.Click += new EventHandler(this.addToCompleted_Click);
+                            Button addToCompleted = new Button();
+                            addToCompleted.Tag = res.imdbID;
+                            buttons.Add(addToCompleted);
+                            addToCompleted.BackgroundImage = Properties.Resources.addToCompleted;
+                            addToCompleted.BackgroundImageLayout = ImageLayout.Zoom;
+                            addToCompleted.FlatStyle = FlatStyle.Flat;
+                            addToCompleted.FlatAppearance.BorderSize = 0;
+                            addToCompleted.Size = new Size(120, 58);
+                            addToCompleted.Location = new Point(labelLocations.X, labelLocations.Y + 115);
+                            this.Controls.Add(addToCompleted);
+                            addToCompleted.Click += new EventHandler(this.addToCompleted_Click);
                         }
                     }
                     labelLocations = new Point(labelLocations.X, labelLocations.Y + 250);
@@ -468,14 +468,14 @@ namespace Show_Tracker
                 currSeason.Location = new Point(labelLocations.X - 66, labelLocations.Y + 115);
                 this.Controls.Add(currSeason);
                 currSeason.AutoSize = true;
-                NumericUpDown numberOfSeasons = new NumericUpDown();
-                selectors.Add(numberOfSeasons);
-                numberOfSeasons.Location = new Point(labelLocations.X - 11, labelLocations.Y + 115);
-                numberOfSeasons.Tag = item.imdbID;
-                this.Controls.Add(numberOfSeasons);
-                numberOfSeasons.Size = new Size(60, 10);
-                numberOfSeasons.Value = item.season;
-                numberOfSeasons.ValueChanged += new EventHandler(season_Changed);
+                NumericUpDown seasonSelector = new NumericUpDown();
+                selectors.Add(seasonSelector);
+                seasonSelector.Location = new Point(labelLocations.X - 11, labelLocations.Y + 115);
+                seasonSelector.Tag = item.imdbID;
+                this.Controls.Add(seasonSelector);
+                seasonSelector.Size = new Size(60, 10);
+                seasonSelector.Value = item.season;
+                seasonSelector.ValueChanged += new EventHandler(season_Changed);
 
                 Label currEp = new Label();
                 titles.Add(currEp);
@@ -483,14 +483,14 @@ namespace Show_Tracker
                 currEp.Location = new Point(labelLocations.X - 66, labelLocations.Y + 140);
                 this.Controls.Add(currEp);
                 currEp.AutoSize = true;
-                NumericUpDown numberOfEps = new NumericUpDown();
-                selectors.Add(numberOfEps);
-                numberOfEps.Location = new Point(labelLocations.X - 11, labelLocations.Y + 140);
-                this.Controls.Add(numberOfEps);
-                numberOfEps.Tag = item.imdbID;
-                numberOfEps.Size = new Size(60, 10);
-                numberOfEps.Value = item.episode;
-                numberOfEps.ValueChanged += new EventHandler(episode_Changed);
+                NumericUpDown episodeSelector = new NumericUpDown();
+                selectors.Add(episodeSelector);
+                episodeSelector.Location = new Point(labelLocations.X - 11, labelLocations.Y + 140);
+                this.Controls.Add(episodeSelector);
+                episodeSelector.Tag = item.imdbID;
+                episodeSelector.Size = new Size(60, 10);
+                episodeSelector.Value = item.episode;
+                episodeSelector.ValueChanged += new EventHandler(episode_Changed);
 
                 Button currentCompleted = new Button();
                 buttons.Add(currentCompleted);
